@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class Hide : MonoBehaviour
+{
+    public static GameObject[] men;
+    float distanceMin;
+    GameObject target;
+
+    void Start()
+    {
+        distanceMin = 20;
+        target = GameObject.Find("PLAYER");
+        men = GameObject.FindGameObjectsWithTag("Men");
+    }
+
+    void Update()
+    {
+        float dist = 0;
+        if (target != null)
+        {
+            for (int i = 0; i < men.Length; i++)
+            {
+                dist = Vector3.Distance(target.transform.position, men[i].gameObject.transform.position);
+                if (dist > distanceMin)
+                {
+                    men[i].gameObject.SetActive(false);
+                }
+                else
+                {
+                    men[i].gameObject.SetActive(true);
+                }
+            }
+        }
+        else
+        {
+            target = GameObject.Find("PLAYER");
+            for (int i = 0; i < men.Length; i++)
+            {
+                men[i].gameObject.SetActive(false);
+            }
+        }
+    }
+}

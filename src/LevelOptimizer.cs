@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LevelOptimizer : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

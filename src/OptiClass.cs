@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OptiClass : MonoBehaviour {
+
+	void Start(){
+	}
+	
+	
+	void Update () {
+	}
+}
