@@ -124,5 +124,6 @@ public class MainConroller : MonoBehaviour
 
     public void OpenFreeGamesURL()
     {
+        URLsManager.instance.OpenFreeGamesURL();
     }
 }

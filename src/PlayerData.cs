@@ -1,0 +1,51 @@
+/*
+ * The saved progress. Placed first in each scene, so Awake loads it before the other scripts read it.
+ * SaveData writes every field to PlayerPrefs, taking scores from Control.score; LoadData reads them
+ * back, with 0 for levels and scores and 100 for the max values where nothing is saved.
+ */
+using UnityEngine;
+
+public class PlayerData : MonoBehaviour
+{
+    public static PlayerData instance;
+
+    public static int missionLevel;
+    public static int highestLevel;
+    public static int playerLevel;
+    public static int scores;
+    public static int maxHealth = 100;
+    public static int maxHunger = 100;
+    public static int maxEnegry = 100;
+
+    void Awake()
+    {
+        instance = this;
+        LoadData();
+    }
+
+    public void SaveData()
+    {
+        scores = Control.score;
+        PlayerPrefs.SetInt("missionLevel", missionLevel);
+        PlayerPrefs.SetInt("highestLevel", highestLevel);
+        PlayerPrefs.SetInt("playerLevel", playerLevel);
+        PlayerPrefs.SetInt("scores", scores);
+        PlayerPrefs.SetInt("maxHealth", maxHealth);
+        PlayerPrefs.SetInt("maxHunger", maxHunger);
+        PlayerPrefs.SetInt("maxEnegry", maxEnegry);
+        PlayerPrefs.Save();
+    }
+
+    public void LoadData()
+    {
+        missionLevel = PlayerPrefs.GetInt("missionLevel", 0);
+        highestLevel = PlayerPrefs.GetInt("highestLevel", 0);
+        playerLevel = PlayerPrefs.GetInt("playerLevel", 0);
+        scores = PlayerPrefs.GetInt("scores", 0);
+        maxHealth = PlayerPrefs.GetInt("maxHealth", 100);
+        maxHunger = PlayerPrefs.GetInt("maxHunger", 100);
+        maxEnegry = PlayerPrefs.GetInt("maxEnegry", 100);
+        // The menu scene has no Control, and its upgrades spend Control.score.
+        Control.score = scores;
+    }
+}
