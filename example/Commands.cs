@@ -63,6 +63,7 @@ public static class Commands
                     break;
                 case "load":
                     SceneManager.LoadScene(w[1]);
+                    Engine.Frame();
                     break;
                 default:
                     return "unknown command: " + w[0];
@@ -75,6 +76,10 @@ public static class Commands
         catch (Exception e) when (e is FormatException || e is ArgumentException)
         {
             return "bad argument: " + line;
+        }
+        catch (TargetInvocationException e)
+        {
+            return "error: " + e.InnerException.Message;
         }
         return Status();
     }
@@ -118,7 +123,7 @@ public static class Commands
             s.Add(string.Format(CultureInfo.InvariantCulture, "goat ({0:0.0}, {1:0.0}, {2:0.0})", p.x, p.y, p.z));
             s.Add("health " + Control.Health + " energy " + Control.Energy + " satiety " + Control.Satiety);
         }
-        s.Add("coins " + Control.score);
+        s.Add("coins " + Control.score + (Time.timeScale == 0 ? " | paused" : ""));
         foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
         {
             s.Add(t.name + ": " + t.text.Replace("\n", " "));

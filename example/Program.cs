@@ -4,7 +4,6 @@
  */
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 public static class Program
 {
@@ -12,8 +11,7 @@ public static class Program
     {
         PlayerPrefs.UseFile("goat.prefs");
         Scenes.Register();
-        SceneManager.LoadScene(args.Length > 0 ? args[0] : "suburbScene");
-        Console.WriteLine(Commands.Status());
+        Console.WriteLine(Commands.Run("load " + (args.Length > 0 ? args[0] : "suburbScene")));
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {

@@ -203,8 +203,8 @@ public static class Scenes
         // People on paths, hidden far from the goat.
         Optimiser people = Make("People").AddComponent<Optimiser>();
         people.player = player.transform;
-        PeopleAI man = Person("Man", -5, 5, people.gameObject).AddComponent<PeopleAI>();
-        man.path = Path("Path1", -5, 5, -5, 12, 5, 12);
+        PeopleAI man = Person("Man", -1.5f, 16, people.gameObject).AddComponent<PeopleAI>();
+        man.path = Path("Path1", -1.5f, 16, -1.5f, -16, -10, -16);
         man.points = new[] { man.path.GetChild(0).position };
         man.agent = man.gameObject.AddComponent<NavMeshAgent>();
         man.agent.speed = 2;
@@ -213,8 +213,8 @@ public static class Scenes
         man.manItemType = ItemType.Geek;
         OptimizerSimple walkers = Make("Walkers").AddComponent<OptimizerSimple>();
         walkers.player = player.transform;
-        PeopleAISimple walker = Person("Walker", 3, 1, walkers.gameObject).AddComponent<PeopleAISimple>();
-        walker.path = Path("Path2", 3, 1, 3, 10, 8, 10);
+        PeopleAISimple walker = Person("Walker", 1.5f, -3, walkers.gameObject).AddComponent<PeopleAISimple>();
+        walker.path = Path("Path2", 1.5f, -3, 1.5f, 8, 6, 8);
         walker.SoundOnHit = "man_hit";
         walker.soundOnHit2 = "man_hit2";
         Make("Hide").AddComponent<Hide>();
