@@ -35,7 +35,7 @@ namespace UnityEngine
             now += Time.deltaTime;
             Input.Edges();
             foreach (Component c in comps.ToArray())
-                if (c is MonoBehaviour && c.live && !c.started && c.Active) { c.started = true; Send(c, "Start"); }
+                if (c.live && !c.started && c.Active) { c.started = true; Send(c, "Start"); }
             Each("Update");
             foreach (Routine r in routines.ToArray()) if (r.Ready()) r.Step();
             foreach (Timed t in invokes.ToArray())
@@ -52,25 +52,35 @@ namespace UnityEngine
                 Each("FixedUpdate");
                 Physics.Step();
                 inFixed = false;
+                Flush();
             }
-            while (doomed.Count > 0) { Object o = doomed[0]; doomed.RemoveAt(0); Kill(o); }
+            Flush();
             inFrame = false;
             if (pendingScene != null) Load(pendingScene);
+        }
+
+        static void Flush()
+        {
+            while (doomed.Count > 0) { Object o = doomed[0]; doomed.RemoveAt(0); Kill(o); }
         }
 
         static void Each(string message)
         {
             foreach (Component c in comps.ToArray())
-                if (c is MonoBehaviour && c.live && c.started && c.Active) Send(c, message);
+                if (c.live && c.started && c.Active) Send(c, message);
         }
 
         public static void Reset()
         {
+            // Scene objects end as in a scene load, so their OnDisable/OnDestroy let go of static events.
+            foreach (GameObject g in objects.ToArray())
+                if (!g.IsAsset && !g.destroyed && g.transform.par == null) Kill(g);
             foreach (GameObject g in objects) g.destroyed = true;
             foreach (Component c in comps) c.destroyed = true;
             objects.Clear(); comps.Clear(); doomed.Clear(); routines.Clear(); invokes.Clear(); Errors.Clear();
             Resources.assets.Clear();
             pendingScene = null;
+            inFrame = inFixed = building = false;
             Time.timeScale = 1;
             now = fixedTime = 0;
             Input.Clear();
@@ -79,21 +89,18 @@ namespace UnityEngine
         // Runs a message (a method of that name, public or not) on a script; a script that throws is reported.
         internal static void Send(Component c, string name, object arg = null)
         {
+            if (!(c is MonoBehaviour)) return;
             Type type = c.GetType();
             if (!methods.TryGetValue((type, name), out var found))
             {
-                for (Type t = type; found.Item1 == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+                for (Type t = type; found.Item1 == null && t != typeof(MonoBehaviour); t = t.BaseType)
                     foreach (MethodInfo x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (x.Name == name && x.GetParameters().Length <= 1) { found = (x, x.GetParameters().Length == 1); break; }
                 methods[(type, name)] = found;
             }
             (MethodInfo m, bool withArg) = found;
             if (m == null) return;
-            try
-            {
-                object r = m.Invoke(c, withArg ? new[] { arg } : null);
-                if (r is IEnumerator e) StartRoutine((MonoBehaviour)c, e);
-            }
+            try { m.Invoke(c, withArg ? new[] { arg } : null); }
             catch (TargetInvocationException x) { Fail(x.InnerException); }
         }
 

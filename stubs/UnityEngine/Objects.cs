@@ -179,7 +179,7 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.par)
-                if (t.gameObject.GetComponent<T>() is T c && c != null) return c;
+                if (t.gameObject.GetComponent<T>() is T c) return c;
             return default;
         }
 
@@ -290,8 +290,7 @@ namespace UnityEngine
         public void Translate(float x, float y, float z, Transform relativeTo) =>
             position = pos + (relativeTo ? relativeTo.rot * new Vector3(x, y, z) : new Vector3(x, y, z));
 
-        public void LookAt(Transform target) => LookAt(target.pos);
-        public void LookAt(Vector3 point) => rotation = Quaternion.LookRotation(point - pos);
+        public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.pos - pos);
     }
 
     [AttributeUsage(AttributeTargets.Field)]

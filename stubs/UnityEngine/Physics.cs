@@ -112,7 +112,7 @@ namespace UnityEngine
         internal static void Agents()
         {
             foreach (Component c in Engine.comps.ToArray())
-                if (c is NavMeshAgent a && a.go && a.live && a.hasPath && !a.isStopped)
+                if (c is NavMeshAgent a && a.live && a.hasPath && !a.isStopped)
                 {
                     Vector3 p = a.transform.position, d = a.destination - p;
                     a.transform.position = Vector3.MoveTowards(p, a.destination, a.speed * Time.deltaTime);
@@ -130,7 +130,7 @@ namespace UnityEngine
                     if (b.useGravity) b.velocity += new Vector3(0, -9.81f * dt, 0);
                     Vector3 move = b.velocity * dt;
                     b.transform.position += move;
-                    Collider body = Array.Find(b.go.components.ToArray(), k => k is Collider x && x.enabled) as Collider;
+                    Collider body = b.go.components.Find(k => k is Collider x && x.enabled) as Collider;
                     if (Land(b.transform, body, move.magnitude) && b.velocity.y <= 0)
                         b.velocity = new Vector3(b.velocity.x * 0.95f, 0, b.velocity.z * 0.95f);
                 }
@@ -172,7 +172,7 @@ namespace UnityEngine
         static void Tell(GameObject g, string message, object arg)
         {
             foreach (Component c in g.components.ToArray())
-                if (c is MonoBehaviour && c.awoken && c.Active) Engine.Send(c, message, arg);
+                if (c.awoken && c.Active) Engine.Send(c, message, arg);
         }
     }
 
@@ -182,10 +182,9 @@ namespace UnityEngine
         public float speed = 3.5f;
         public bool isStopped;
         internal bool hasPath;
-        internal Vector3 target;
+        internal Vector3 destination;
 
-        public Vector3 destination { get => target; set { target = value; hasPath = true; } }
-        public bool SetDestination(Vector3 target) { destination = target; return true; }
+        public bool SetDestination(Vector3 target) { destination = target; return hasPath = true; }
         public void Stop() => isStopped = true;
         public void Resume() => isStopped = false;
     }
