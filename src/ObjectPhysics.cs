@@ -58,7 +58,7 @@ public class ObjectPhysics : MonoBehaviour {
 			Control.AddHP(-1000);
 			StartCoroutine(ReturnControl());
 			Control.control.dalayedGameOver = 0f;
-
+			Control.AddHP(-1000);
 		}
 		
 		if ((other.transform).tag == "Water") {
