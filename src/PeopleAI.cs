@@ -165,6 +165,7 @@ public class PeopleAI : MonoBehaviour
                     isKik = false;
                 }
                 MainConroller.Instance.taskController.IncrementItem(ItemType.Mankik);
+                push = false;
                 if (Vector3.Distance(gameObject.transform.position, MainConroller.Instance.player.transform.position) < 10f) {
                     audioSource.volume = 0.15f;
                     audioSource.pitch = 1.3f;
@@ -182,6 +183,7 @@ public class PeopleAI : MonoBehaviour
             timerPush = 0;
             push = false;
             animator.enabled = true;
+            agent.enabled = true;
             animator.SetInteger("switch", 1);
             agent.SetDestination(points[indexStart]);
             agent.Resume();
