@@ -190,7 +190,7 @@ public static class Scenes
         main.botController = bots;
 
         Timer timer = Make("Timer").AddComponent<Timer>();
-        timer.timerText = Label("TimerText");
+        timer.timerText = Label("TimerText", timer.gameObject);
         timer.levels = new[] { 2, 7 };
         timer.time = new[] { 60f, 90f };
         StatisticBox stats = Make("Stats").AddComponent<StatisticBox>();
@@ -244,10 +244,11 @@ public static class Scenes
             node.possibleNodes = new GameObject[4];
             node.searchRange = 25;
         }
-        CarAI car = Make("Car", 20, 0.5f, 20).AddComponent<CarAI>();
+        // The car starts behind Node1, off the lines between nodes, so its body does not cut the nodes' links.
+        CarAI car = Make("Car", 20, 0.5f, 17).AddComponent<CarAI>();
         car.speed = 8;
         car.startNode = nodes[1];
-        Trigger(Make("CarBody", 20, 0.5f, 20, car.gameObject, "Car"), 1.5f);
+        Trigger(Make("CarBody", 20, 0.5f, 17, car.gameObject, "Car"), 1.5f);
         Train train = Make("Train", -30, 1, -60, null, "Train").AddComponent<Train>();
         Trigger(train.gameObject, 2);
         train.path = Path("TrainPath", -30, -60, -30, -20, -30, 20, -30, 60, -30, 100);
