@@ -35,8 +35,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => values[name] = value;
         public void SetFloat(string name, float value) => values[name] = value;
         public bool GetBool(string name) => values.TryGetValue(name, out object v) && v is bool b && b;
-        public int GetInteger(string name) => values.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public float GetFloat(string name) => values.TryGetValue(name, out object v) && v is float f ? f : 0;
     }
 
     public class Animation : Behaviour { }
