@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh engine, empty saved progress and the example's scenes; the test plays through Commands as a player would.
+/// </summary>
+public abstract class Play : IDisposable
+{
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter log = new StringWriter();
+
+    protected Play()
+    {
+        Console.SetOut(log);
+        Engine.Reset();
+        PlayerPrefs.UseFile(null);
+        UnityEngine.Random.InitState(1);
+        Scenes.Register();
+    }
+
+    /// <summary>
+    /// Loads a scene on a saved mission level; the tutorial counts as seen unless said otherwise.
+    /// </summary>
+    protected string Load(string scene, int mission = 0, bool tutorialSeen = true)
+    {
+        PlayerPrefs.SetInt("missionLevel", mission);
+        PlayerPrefs.SetInt("Help", tutorialSeen ? 1 : 0);
+        return Run("load " + scene);
+    }
+
+    protected string Run(string command)
+    {
+        return Commands.Run(command);
+    }
+
+    /// <summary>
+    /// What the game printed so far (sounds, ads, addresses, logs).
+    /// </summary>
+    protected string Log
+    {
+        get { return log.ToString(); }
+    }
+
+    protected static GameObject Obj(string name)
+    {
+        return Scenes.Find(name) ?? GameObject.Find(name);
+    }
+
+    protected static GameObject Goat
+    {
+        get { return Obj("PLAYER"); }
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Assert.Empty(Engine.Errors);
+    }
+}
