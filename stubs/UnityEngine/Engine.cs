@@ -221,7 +221,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time => (float)Engine.now;
         public static float deltaTime => Engine.inFixed ? fixedDeltaTime : Engine.FrameStep * timeScale;
         public static float unscaledDeltaTime => Engine.FrameStep;
     }

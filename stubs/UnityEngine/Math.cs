@@ -34,11 +34,9 @@ public struct Vector3
     public Vector3(float x, float y) : this(x, y, 0) { }
 
     public static Vector3 zero => new Vector3(0, 0, 0);
-    public static Vector3 one => new Vector3(1, 1, 1);
     public static Vector3 up => new Vector3(0, 1, 0);
     public static Vector3 down => new Vector3(0, -1, 0);
     public static Vector3 forward => new Vector3(0, 0, 1);
-    public static Vector3 back => new Vector3(0, 0, -1);
     public static Vector3 right => new Vector3(1, 0, 0);
     public static Vector3 left => new Vector3(-1, 0, 0);
 
@@ -209,11 +207,8 @@ public struct Color
     public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
     public static Color white => new Color(1, 1, 1);
-    public static Color black => new Color(0, 0, 0);
     public static Color red => new Color(1, 0, 0);
-    public static Color green => new Color(0, 1, 0);
     public static Color yellow => new Color(1, 0.92f, 0.016f);
-    public static Color gray => new Color(0.5f, 0.5f, 0.5f);
     public static Color clear => new Color(0, 0, 0, 0);
 }
 
@@ -229,31 +224,19 @@ public struct Ray
     public Vector3 origin, direction;
 
     public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-
-    public Vector3 GetPoint(float distance) => origin + direction * distance;
 }
 
 public static class Mathf
 {
-    public const float PI = MathF.PI;
     public const float Deg2Rad = MathF.PI / 180f;
     public const float Rad2Deg = 180f / MathF.PI;
 
     public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-    public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
     public static float Clamp01(float v) => Clamp(v, 0f, 1f);
     public static float Max(float a, float b) => a > b ? a : b;
-    public static int Max(int a, int b) => a > b ? a : b;
-    public static float Min(float a, float b) => a < b ? a : b;
-    public static int Min(int a, int b) => a < b ? a : b;
-    public static float Abs(float v) => MathF.Abs(v);
     public static int RoundToInt(float v) => (int)MathF.Round(v);
-    public static float Sqrt(float v) => MathF.Sqrt(v);
-    public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static float MoveTowards(float cur, float target, float maxDelta) =>
         MathF.Abs(target - cur) <= maxDelta ? target : cur + MathF.Sign(target - cur) * maxDelta;
-    public static bool Approximately(float a, float b) =>
-        MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), 1e-6f);
 }
 
 public static class Random
