@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,19 +12,9 @@ public class GameTests : Play
         Control.Pause = false;
     }
 
-    int Count(string text)
-    {
-        return Regex.Matches(Log, Regex.Escape(text)).Count;
-    }
-
     static float Fill(string bar)
     {
         return Obj(bar).GetComponent<Image>().fillAmount;
-    }
-
-    static Vector3 At(string name)
-    {
-        return GameObject.Find(name).transform.position;
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,10 +9,6 @@ using Xunit;
 /// </summary>
 public class MoreTests : Play
 {
-    static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
-
-    static Vector3 At(string name) => Obj(name).transform.position;
-
     static void Place(float x, float z) => Goat.transform.position = new Vector3(x, 0.5f, z);
 
     /// <summary>
@@ -38,7 +33,7 @@ public class MoreTests : Play
         Assert.True(Obj("LevelUp").activeSelf);
         Assert.Contains("[sound] level_up", Log);
         Run("frames 130");
-        Assert.Equal(2, Count(Log, "[ad] interstitial"));
+        Assert.Equal(2, Count("[ad] interstitial"));
         Assert.Equal(2, PlayerPrefs.GetInt("playerLevel"));
         Assert.Equal(505, PlayerPrefs.GetInt("scores"));
     }
@@ -52,13 +47,13 @@ public class MoreTests : Play
         Assert.False(Obj("LevelUp").activeSelf);
         Assert.Contains("New Level: 2", Run("call Control AddScores 490"));
         Run("call Control AddScores 10");
-        Assert.Equal(1, Count(Log, "[sound] level_up"));
+        Assert.Equal(1, Count("[sound] level_up"));
         Assert.Contains("New Level: 3", Run("call Control AddScores 500"));
         Load("suburbScene", 1);
         Run("call Control AddScores 600");
         Assert.False(Obj("LevelUp").activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("playerLevel"));
-        Assert.Equal(2, Count(Log, "[sound] level_up"));
+        Assert.Equal(2, Count("[sound] level_up"));
     }
 
     // Job 12
@@ -95,7 +90,7 @@ public class MoreTests : Play
         Run("call Control AddAmmo 1");
         Run("frames 60");
         Assert.Contains("Ammo: 0/5", Run("call Bazooka Shot"));
-        Assert.Equal(3, Count(Log, "[sound] shot"));
+        Assert.Equal(3, Count("[sound] shot"));
     }
 
     // Job 13
@@ -181,13 +176,13 @@ public class MoreTests : Play
         float train = At("Train").z, wagon1 = At("Wagon1").z, wagon2 = At("Wagon2").z;
         Assert.InRange(train, -12f, -8f);
         Assert.True(train > wagon1 && wagon1 > wagon2, "the wagons trail the engine");
-        Assert.Equal(1, Count(Log, "[sound] train_horn"));
+        Assert.Equal(1, Count("[sound] train_horn"));
         Run("frames 720");
         Assert.InRange(At("Train").z, -60f, -40f);
         Assert.True(At("Wagon2").z < At("Train").z);
-        Assert.Equal(1, Count(Log, "[sound] train_horn"));
+        Assert.Equal(1, Count("[sound] train_horn"));
         Run("frames 120");
-        Assert.Equal(2, Count(Log, "[sound] train_horn"));
+        Assert.Equal(2, Count("[sound] train_horn"));
         Assert.True(Obj("RoadBlock").activeSelf);
     }
 
@@ -314,11 +309,11 @@ public class MoreTests : Play
         Load("suburbScene");
         Place(5, -9);
         Run("drag 0 60 60");
-        Assert.Equal(1, Count(Log, "[sound] mailbox"));
-        int ads = Count(Log, "[ad] interstitial");
+        Assert.Equal(1, Count("[sound] mailbox"));
+        int ads = Count("[ad] interstitial");
         Place(10, -14);
         Run("drag 0 60 60");
-        Assert.True(Count(Log, "[ad] interstitial") > ads, "the trap shows an ad");
+        Assert.True(Count("[ad] interstitial") > ads, "the trap shows an ad");
         Assert.True(Obj("TrashBin").GetComponent<Animator>().GetBool("Attack"));
     }
 
@@ -328,12 +323,12 @@ public class MoreTests : Play
         Load("suburbScene");
         Place(5, -4);
         Run("frames 60");
-        Assert.Equal(1, Count(Log, "[sound] mailbox"));
+        Assert.Equal(1, Count("[sound] mailbox"));
         Place(5, 5);
         Run("frames 5");
         Place(5, -4);
         Run("frames 5");
-        Assert.Equal(2, Count(Log, "[sound] mailbox"));
+        Assert.Equal(2, Count("[sound] mailbox"));
     }
 
     // Job 20

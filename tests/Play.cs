@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,19 @@ public abstract class Play : IDisposable
     protected string Log
     {
         get { return log.ToString(); }
+    }
+
+    protected int Count(string part)
+    {
+        return Regex.Matches(Log, Regex.Escape(part)).Count;
+    }
+
+    /// <summary>
+    /// Where a live object stands (a pooled copy before its prefab of the same name).
+    /// </summary>
+    protected static Vector3 At(string name)
+    {
+        return (GameObject.Find(name) ?? Obj(name)).transform.position;
     }
 
     protected static GameObject Obj(string name)
