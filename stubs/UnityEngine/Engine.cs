@@ -73,8 +73,7 @@ namespace UnityEngine
         public static void Reset()
         {
             // Scene objects end as in a scene load, so their OnDisable/OnDestroy let go of static events.
-            foreach (GameObject g in objects.ToArray())
-                if (!g.IsAsset && !g.destroyed && g.transform.par == null) Kill(g);
+            EndScene();
             foreach (GameObject g in objects) g.destroyed = true;
             foreach (Component c in comps) c.destroyed = true;
             objects.Clear(); comps.Clear(); doomed.Clear(); routines.Clear(); invokes.Clear(); Errors.Clear();
@@ -145,13 +144,19 @@ namespace UnityEngine
             objects.RemoveAll(x => x.destroyed);
         }
 
+        // Destroys every scene object (assets stay).
+        static void EndScene()
+        {
+            foreach (GameObject g in objects.ToArray())
+                if (!g.IsAsset && !g.destroyed && g.transform.par == null) Kill(g);
+        }
+
         internal static void Load(string name)
         {
             pendingScene = null;
             if (!SceneManagement.SceneManager.builders.TryGetValue(name, out Action build))
                 throw new ArgumentException("No scene builder registered for " + name);
-            foreach (GameObject g in objects.ToArray())
-                if (!g.IsAsset && !g.destroyed && g.transform.par == null) Kill(g);
+            EndScene();
             SceneManagement.SceneManager.current = name;
             building = true;
             try { build(); }
@@ -301,7 +306,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out int v) ? v : defaultValue;
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
 
         public static void Save()
         {
