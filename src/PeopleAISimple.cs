@@ -191,6 +191,7 @@ public class PeopleAISimple : MonoBehaviour
 			animator.SetInteger("switch", 2);
 			animator.speed = 1f;
 			speed = 3.3f;
+			push = false;
 			if (Vector3.Distance(base.gameObject.transform.position, MainConroller.Instance.player.transform.position) < 10f)
 			{
 				audioSource.volume = 0.15f;

@@ -119,6 +119,19 @@ public class MoreTests : Play
     }
 
     [Fact]
+    public void AHitWalkerRunsToItsPathsEndAndBackAndCanBeHitAgain()
+    {
+        Load("suburbScene");
+        Run("frames 60");
+        Hit("Walker");
+        Place(-20, 0);
+        Run("frames 420");
+        Assert.InRange(At("Walker").z, 0f, 6f);
+        Hit("Walker");
+        Assert.Equal(1, Obj("Walker").GetComponent<PeopleAISimple>().health);
+    }
+
+    [Fact]
     public void AKickCountsOnceForTheKickMission()
     {
         Load("suburbScene", 23);
