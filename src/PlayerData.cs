@@ -1,7 +1,9 @@
 /*
- * The saved progress. Placed first in each scene, so Awake loads it before the other scripts read it.
- * SaveData writes every field to PlayerPrefs, taking scores from Control.score; LoadData reads them
- * back, with 0 for levels and scores and 100 for the max values where nothing is saved.
+ * The saved progress. Placed first in each scene; the first one's Awake loads it when the game starts, before
+ * the other scripts read it, and it is kept across scene loads (a later scene's copy goes), so the fields carry
+ * over. SaveData writes every field to PlayerPrefs, taking scores from Control.score; LoadData reads them back,
+ * with 1 for the highest level (mission 1 is open), 0 for the other levels and scores and 100 for the max values
+ * where nothing is saved.
  */
 using UnityEngine;
 
@@ -19,7 +21,13 @@ public class PlayerData : MonoBehaviour
 
     void Awake()
     {
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
+        DontDestroyOnLoad(gameObject);
         LoadData();
     }
 
@@ -39,7 +47,7 @@ public class PlayerData : MonoBehaviour
     public void LoadData()
     {
         missionLevel = PlayerPrefs.GetInt("missionLevel", 0);
-        highestLevel = PlayerPrefs.GetInt("highestLevel", 0);
+        highestLevel = PlayerPrefs.GetInt("highestLevel", 1);
         playerLevel = PlayerPrefs.GetInt("playerLevel", 0);
         scores = PlayerPrefs.GetInt("scores", 0);
         maxHealth = PlayerPrefs.GetInt("maxHealth", 100);

@@ -24,11 +24,12 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>
-    /// Loads a scene on a saved mission level; the tutorial counts as seen unless said otherwise.
+    /// Loads a scene on a mission level (saved, and carried over a scene load); the tutorial counts as seen unless said otherwise.
     /// </summary>
     protected string Load(string scene, int mission = 0, bool tutorialSeen = true)
     {
         PlayerPrefs.SetInt("missionLevel", mission);
+        PlayerData.missionLevel = mission;
         PlayerPrefs.SetInt("Help", tutorialSeen ? 1 : 0);
         return Run("load " + scene);
     }

@@ -144,11 +144,11 @@ namespace UnityEngine
             objects.RemoveAll(x => x.destroyed);
         }
 
-        // Destroys every scene object (assets stay).
+        // Destroys every scene object (assets and kept objects stay).
         static void EndScene()
         {
             foreach (GameObject g in objects.ToArray())
-                if (!g.IsAsset && !g.destroyed && g.transform.par == null) Kill(g);
+                if (!g.IsAsset && !g.kept && !g.destroyed && g.transform.par == null) Kill(g);
         }
 
         internal static void Load(string name)

@@ -29,6 +29,9 @@ namespace UnityEngine
             else Engine.Kill(o);
         }
 
+        // Kept across scene loads; a reset of the engine ends it.
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
+
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var r = new List<T>();
@@ -103,7 +106,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
-        internal bool asset;
+        internal bool asset, kept;
         public string tag = "Untagged";
         public int layer;
         public bool activeSelf { get; internal set; } = true;
