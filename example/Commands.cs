@@ -31,26 +31,28 @@ public static class Commands
                     break;
                 case "key":
                     KeyCode key = Enum.Parse<KeyCode>(w[1], true);
+                    int held = Int(w[2]);
                     Input.SetKey(key, true);
-                    Engine.Frames(Int(w[2]));
+                    Engine.Frames(held);
                     Input.SetKey(key, false);
                     Engine.Frame();
                     break;
                 case "drag":
                     Vector3 start = new Vector3(Screen.width / 4, Screen.height / 3, 0);
-                    Input.mousePosition = start;
-                    Input.SetMouseButton(0, true);
+                    Vector3 end = start + new Vector3(Int(w[1]), Int(w[2]), 0);
+                    int frames = Int(w[3]);
+                    Hand(start, true);
                     Engine.Frame();
-                    Input.mousePosition = start + new Vector3(Int(w[1]), Int(w[2]), 0);
-                    Engine.Frames(Int(w[3]));
-                    Input.SetMouseButton(0, false);
+                    Hand(end, true);
+                    Engine.Frames(frames);
+                    Hand(end, false);
                     Engine.Frame();
                     break;
                 case "click":
-                    Input.mousePosition = new Vector3(Int(w[1]), Int(w[2]), 0);
-                    Input.SetMouseButton(0, true);
+                    Vector3 point = new Vector3(Int(w[1]), Int(w[2]), 0);
+                    Hand(point, true);
                     Engine.Frame();
-                    Input.SetMouseButton(0, false);
+                    Hand(point, false);
                     Engine.Frames(2);
                     break;
                 case "call":
@@ -73,7 +75,7 @@ public static class Commands
         {
             return "missing argument: " + line;
         }
-        catch (Exception e) when (e is FormatException || e is ArgumentException)
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
         {
             return "bad argument: " + line;
         }
@@ -89,10 +91,10 @@ public static class Commands
     /// </summary>
     static string Call(string objectName, string method, string arg)
     {
-        GameObject go = GameObject.Find(objectName) ?? Scenes.Find(objectName);
+        GameObject go = GameObject.Find(objectName);
         if (go == null)
         {
-            return "unknown object: " + objectName;
+            return Scenes.Find(objectName) != null ? objectName + " isn't shown" : "unknown object: " + objectName;
         }
         const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         foreach (Component c in go.GetComponents<Component>())
@@ -133,6 +135,16 @@ public static class Commands
             s.Add(t.name + ": " + t.text);
         }
         return string.Join(" | ", s);
+    }
+
+    /// <summary>
+    /// A finger on the screen is both the mouse and a touch, held at the point while it is down.
+    /// </summary>
+    static void Hand(Vector3 point, bool down)
+    {
+        Input.mousePosition = point;
+        Input.SetMouseButton(0, down);
+        Input.touches = down ? new[] { new Touch { position = point } } : new Touch[0];
     }
 
     static int Int(string s)

@@ -1,7 +1,8 @@
 /*
  * The game's two scenes, "suburbScene" and "menu", built from the project's own classes and wired as the
  * scripts expect, with values set as the engine's inspector would. Art and sounds are blank placeholders.
- * GUI buttons at 800 x 480: pause_btn (760, 440), resume_btn (400, 300), quit_btn (400, 180).
+ * GUI buttons at 800 x 480: pause_btn (760, 440), resume_btn (400, 300), quit_btn (400, 180), the touch buttons
+ * jump_btn (720, 100) and toot_btn (600, 100); a backdrop behind the shown buttons and in front of the hidden ones.
  */
 using System.Collections.Generic;
 using System.Reflection;
@@ -125,6 +126,9 @@ public static class Scenes
         Button3D("pause_btn", 760, 440, 0, true);
         control.resume = Button3D("resume_btn", 400, 300, 3, false);
         control.quit = Button3D("quit_btn", 400, 180, 3, false);
+        Button3D("jump_btn", 720, 100, 0, true);
+        Button3D("toot_btn", 600, 100, 0, true);
+        Make("Backdrop", 0, 1000, 101.5f).AddComponent<SphereCollider>().radius = 100;
         control.joystick1 = Make("joystick1", -5, 998, 0, gui.gameObject);
         ScreenFader fader = Make("Fader").AddComponent<ScreenFader>();
         fader.screen = fader.gameObject.AddComponent<SpriteRenderer>();
@@ -222,6 +226,10 @@ public static class Scenes
         // Items to ram, put back later; a broken bench and a fallen lamp that come back.
         Item("Coin1", 0, 4, ItemType.Coin, 10, "coin");
         Item("Coin2", 6, 0, ItemType.Coin, 10, "coin");
+        for (int i = 0; i < 15; i++)
+        {
+            Item("Coin" + (i + 3), -14 + 2 * i, -30, ItemType.Coin, 10, "coin");
+        }
         Item("Mushroom", 0, 8, ItemType.Mushroom, 50, "coin");
         Item("Bench", -4, 0, ItemType.Bench, 20, "");
         Resources.Register("Bench", Item("BenchPrefab", 0, 0, ItemType.Bench, 20, ""));

@@ -71,9 +71,22 @@ public class GameTests : Play
         Assert.Contains("goat (0.0, 1.7, 0.0) | health 100 energy 100", Run("key Space 5"));
         Assert.Contains("[sound] jump", Log);
         Assert.Contains("goat (0.0, 0.5, 0.0)", Run("frames 30"));
-        Assert.Contains("energy 90", Run("call Control PlayerJump"));
-        Assert.Contains("goat (0.0, 1.7, 0.0)", Run("frames 5"));
+        Assert.Contains("energy 90", Run("click 720 100"));
+        Assert.Contains("goat (0.0, 1.7, 0.0)", Run("frames 4"));
         Assert.Equal(2, Count("[sound] jump"));
+    }
+
+    [Fact]
+    public void TheHornButtonSoundsAndNeitherTouchButtonWorksWhilePaused()
+    {
+        Load("suburbScene");
+        Run("click 600 100");
+        Assert.Equal(1, Count("[sound] toot"));
+        Run("click 760 440");
+        Assert.Contains("energy 100 satiety 100 | coins 0 | paused", Run("click 720 100"));
+        Run("click 600 100");
+        Assert.Equal(1, Count("[sound] toot"));
+        Assert.DoesNotContain("[sound] jump", Log);
     }
 
     [Fact]
@@ -162,6 +175,21 @@ public class GameTests : Play
     }
 
     [Fact]
+    public void FromANewStartLoadLastOpensMission1AndWinningItOpensMission2()
+    {
+        Load("suburbScene");
+        Assert.Contains("Message: Ram 15 coins", Run("call GameController LoadLast"));
+        string s = null;
+        foreach (string drag in new[] { "-60 0 60", "0 60 160", "-60 0 60", "0 60 300", "-60 0 62", "0 60 350" })
+        {
+            s = Run("drag " + drag);
+        }
+        Assert.Contains("WinScreenText: Mission complete | Reward: 100 | Progress: 15", s);
+        Assert.Equal(2, PlayerPrefs.GetInt("highestLevel"));
+        Assert.Contains("Message: Kick 3 cats", Run("call GameController NextLevel"));
+    }
+
+    [Fact]
     public void ATimedLevelCountsDownAndEndsTheGameWhenTimeRunsOut()
     {
         Assert.DoesNotContain("TimerText", Load("suburbScene", 3));
@@ -195,6 +223,18 @@ public class GameTests : Play
         Assert.Contains("goat (0.0, 0.5, 0.0)", Run("drag 0 60 30"));
         Assert.DoesNotContain("paused", Run("call GameController Play"));
         Assert.Contains("goat (0.0, 0.5, 2.9)", Run("drag 0 60 30"));
+    }
+
+    [Fact]
+    public void AClickWhereTheHiddenResumeButtonSitsChangesNothingThenOrAtAGameOver()
+    {
+        Load("suburbScene");
+        Assert.DoesNotContain("paused", Run("click 400 300"));
+        Goat.transform.position = new Vector3(-10, 0.5f, -10);
+        string s = Run("frames 5");
+        Assert.Contains("paused", s);
+        Assert.Contains("LoseMenuText: You lose", s);
+        Assert.DoesNotContain("[sound] button", Log);
     }
 
     [Fact]
