@@ -1078,7 +1078,7 @@ public class TaskController : MonoBehaviour
 			CurrentCoins++;
 			break;
 		case ItemType.Svetofor:
-			CurrentSvetofor++;
+			currentSvetofor++;
 			break;
 		case ItemType.Hudrant:
 			CurrentHudrant++;
@@ -1093,7 +1093,7 @@ public class TaskController : MonoBehaviour
 			Currentlamp++;
 			break;
 		case ItemType.Zontik:
-			CurrentZontik++;
+			currentZontik++;
 			break;
 		case ItemType.Hippy:
 			CurrentHippy++;
@@ -1114,7 +1114,7 @@ public class TaskController : MonoBehaviour
 			CurrentRoker++;
 			break;
 		case ItemType.Pozarn:
-			CurrentPozarn++;
+			currentPozarn++;
 			break;
 		case ItemType.BazookaKill:
 			CurrentBazookaKill++;
@@ -1129,19 +1129,19 @@ public class TaskController : MonoBehaviour
 			CurrentKlumba++;
 			break;
 		case ItemType.Worker:
-			CurrentWorker++;
+			currentWorker++;
 			break;
 		case ItemType.Kingkong:
-			CurrentKingkong++;
+			currentKingkong++;
 			break;
 		case ItemType.Mushroom:
 			CurrentMushroom++;
 			break;
 		case ItemType.Bicers:
-			CurrentBicers++;
+			currentBicers++;
 			break;
 		case ItemType.Godzila:
-			CurrentGodzila++;
+			currentGodzila++;
 			break;
 		case ItemType.FuelAutomat:
 			CurrentFuelAutomat++;

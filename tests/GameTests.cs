@@ -371,6 +371,23 @@ public class GameTests : Play
     }
 
     [Fact]
+    public void ApesUmbrellasWorkersFiremenCyclistsTrafficLightsAndLizardsCompleteTheirMissions()
+    {
+        var missions = new[] { (20, ItemType.Kingkong, 1), (21, ItemType.Zontik, 5), (22, ItemType.Worker, 5),
+            (25, ItemType.Pozarn, 5), (28, ItemType.Bicers, 3), (29, ItemType.Svetofor, 10), (30, ItemType.Godzila, 1) };
+        foreach ((int mission, ItemType item, int goal) in missions)
+        {
+            Load("suburbScene", mission);
+            TaskController task = Obj("Task").GetComponent<TaskController>();
+            for (int i = 0; i < goal; i++)
+            {
+                task.IncrementItem(item);
+            }
+            Assert.Matches("WinScreenText: Mission complete \\| Reward: \\d+ \\| Progress: " + goal, Run("frames 1"));
+        }
+    }
+
+    [Fact]
     public void TimeRunningOutAfterTheMissionIsDoneLosesNothingAndHidesTheTimer()
     {
         Load("suburbScene", 2);
