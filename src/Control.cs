@@ -351,11 +351,14 @@ public class Control : MonoBehaviour
 
                     Ray ray = GUICam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, -100));
 
-                    Physics.Raycast(ray, out hit);
-
                     if (touch.position.x > Screen.width / 2)
                     {
                         showJoyst = false;
+                    }
+
+                    if (!Physics.Raycast(ray, out hit))
+                    {
+                        continue;
                     }
 
                     if (hit.collider.name == "joystick_11")

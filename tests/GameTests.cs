@@ -82,6 +82,9 @@ public class GameTests : Play
         Load("suburbScene");
         Run("click 600 100");
         Assert.Equal(1, Count("[sound] toot"));
+        Obj("Backdrop").SetActive(false);
+        Run("click 100 400");
+        Assert.Empty(Engine.Errors);
         Run("click 760 440");
         Assert.Contains("energy 100 satiety 100 | coins 0 | paused", Run("click 720 100"));
         Run("click 600 100");
