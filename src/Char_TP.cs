@@ -84,6 +84,7 @@ void  Update (){
             anim = 3;
             jumpT++;
         }
+        Control.control.jumpNow = jump != 0 || !GroundChek();
         if (playerAttacks) {
             plAnimator.SetTrigger("Attack");
             return;

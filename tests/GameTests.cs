@@ -74,6 +74,9 @@ public class GameTests : Play
         Assert.Contains("energy 90", Run("click 720 100"));
         Assert.Contains("goat (0.0, 1.7, 0.0)", Run("frames 4"));
         Assert.Equal(2, Count("[sound] jump"));
+        Run("frames 30");
+        Assert.Contains("energy 85", Run("drag 520 -60 20"));
+        Assert.Equal(3, Count("[sound] jump"));
     }
 
     [Fact]
