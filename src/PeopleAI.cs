@@ -148,7 +148,7 @@ public class PeopleAI : MonoBehaviour
                     gameObject.GetComponent<Rigidbody>().isKinematic = false;
                     MainConroller.Instance.taskController.IncrementItem(manItemType);
                 }
-                if (timerPush > 100) {
+                if (timerPush == 101) {
                     Invoke("RegenerateChar", regenerationTime);
                 }
             } else {

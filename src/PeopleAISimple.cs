@@ -182,7 +182,10 @@ public class PeopleAISimple : MonoBehaviour
 			if (timerPush > 100)
 			{
 				base.gameObject.SetActive(false);
-				Invoke("RegenerateChar", regenerationTime);
+				if (timerPush == 101)
+				{
+					Invoke("RegenerateChar", regenerationTime);
+				}
 			}
 		}
 		else

@@ -166,6 +166,34 @@ public class MoreTests : Play
     }
 
     [Fact]
+    public void KnockedDownPeopleComeBackOnceSoALaterHitHolds()
+    {
+        Load("suburbScene");
+        string[] people = { "Man", "Walker" };
+        foreach (string person in people)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Hit(person);
+                Run("frames 60");
+            }
+        }
+        Run("frames 600");
+        Place(100, 0);
+        Run("frames 14000");
+        foreach (string person in people)
+        {
+            Goat.transform.position = At(person);
+            Run("frames 60");
+            Hit(person);
+        }
+        Place(100, 0);
+        Run("frames 60");
+        Assert.Equal(2, Obj("Man").GetComponent<PeopleAI>().health);
+        Assert.Equal(2, Obj("Walker").GetComponent<PeopleAISimple>().health);
+    }
+
+    [Fact]
     public void BrokenThingsAreReplacedByWholeOnes()
     {
         Load("suburbScene", 4);
