@@ -47,7 +47,7 @@ public class ObjectPhysics : MonoBehaviour {
 			StartCoroutine(ReturnControl());
 			Control.control.dalayedGameOver = 0f;
 			other.GetComponentInParent<CarAI>().StopAndGo(3);
-			Control.AddHP(-10);;
+			Control.AddHP(0);;
 		}
 		if ((other.transform).tag == "Train")  {
 			SetGoatRagdoll(true);

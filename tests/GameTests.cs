@@ -128,7 +128,7 @@ public class GameTests : Play
     {
         Load("suburbScene");
         Goat.transform.position = new Vector3(20, 0.5f, 26);
-        Assert.Contains("health 80", Run("frames 60"));
+        Assert.Contains("health 90", Run("frames 60"));
         Assert.Contains("[sound] hit", Log);
         Vector3 car = Obj("Car").transform.position;
         Run("frames 400");
