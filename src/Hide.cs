@@ -20,6 +20,10 @@ public class Hide : MonoBehaviour
         {
             for (int i = 0; i < men.Length; i++)
             {
+                if (men[i] == null)
+                {
+                    continue;
+                }
                 dist = Vector3.Distance(target.transform.position, men[i].gameObject.transform.position);
                 if (dist > distanceMin)
                 {
@@ -36,7 +40,10 @@ public class Hide : MonoBehaviour
             target = GameObject.Find("PLAYER");
             for (int i = 0; i < men.Length; i++)
             {
-                men[i].gameObject.SetActive(false);
+                if (men[i] != null)
+                {
+                    men[i].gameObject.SetActive(false);
+                }
             }
         }
     }
