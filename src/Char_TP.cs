@@ -90,7 +90,7 @@ void  Update (){
             return;
         } else {
             if (JoystickTest.JoyXY().y>0f||Input.GetKey(KeyCode.W)) {
-                controller.Move(transform.forward*speedMove*Time.deltaTime*JoystickTest.JoyXY().y);
+                controller.Move(transform.forward*speedMove*Time.deltaTime*(Input.GetKey(KeyCode.W) ? 1 : JoystickTest.JoyXY().y));
                 GetComponent<AudioSource>().volume=1*stepsVolume;
                 if (JoystickTest.JoyXY().y>0.5f) {
                     if (audioSource.clip==walk) {
@@ -110,21 +110,21 @@ void  Update (){
             }
 
             if (JoystickTest.JoyXY().y<0f||Input.GetKey(KeyCode.S)) {
-                controller.Move(transform.forward*speedMove*Time.deltaTime*JoystickTest.JoyXY().y);
+                controller.Move(transform.forward*speedMove*Time.deltaTime*(Input.GetKey(KeyCode.S) ? -1 : JoystickTest.JoyXY().y));
                 audioSource.volume=1*stepsVolume;
                 plAnimator.SetFloat("Run",0.2f);
                 anim = 1;
             }
 
             if (JoystickTest.JoyXY().x<0f||Input.GetKey(KeyCode.A)) {
-                transform.eulerAngles = new Vector3(0,transform.eulerAngles.y+speedRotation*JoystickTest.JoyXY().x*Time.deltaTime,0);
-                controller.Move(transform.right*speedMove*0.3f*Time.deltaTime*JoystickTest.JoyXY().x);
+                transform.eulerAngles = new Vector3(0,transform.eulerAngles.y+speedRotation*(Input.GetKey(KeyCode.A) ? -1 : JoystickTest.JoyXY().x)*Time.deltaTime,0);
+                controller.Move(transform.right*speedMove*0.3f*Time.deltaTime*(Input.GetKey(KeyCode.A) ? -1 : JoystickTest.JoyXY().x));
                 anim = 2;
             }
 
             if (JoystickTest.JoyXY().x>0f||Input.GetKey(KeyCode.D)) {
-                transform.eulerAngles = new Vector3(0,transform.eulerAngles.y+speedRotation*JoystickTest.JoyXY().x*Time.deltaTime,0);
-                controller.Move(transform.right*speedMove*0.3f*Time.deltaTime*JoystickTest.JoyXY().x);
+                transform.eulerAngles = new Vector3(0,transform.eulerAngles.y+speedRotation*(Input.GetKey(KeyCode.D) ? 1 : JoystickTest.JoyXY().x)*Time.deltaTime,0);
+                controller.Move(transform.right*speedMove*0.3f*Time.deltaTime*(Input.GetKey(KeyCode.D) ? 1 : JoystickTest.JoyXY().x));
                 anim = 2;
             }
         }
