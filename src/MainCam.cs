@@ -9,6 +9,10 @@ public class MainCam : MonoBehaviour
         if (target == null)
         {
             target = GameObject.Find("GOAT");
+            if (target == null)
+            {
+                return;
+            }
         }
         transform.position = target.transform.position;
         transform.rotation = Quaternion.Slerp(transform.rotation, target.transform.rotation, 0.2f);
