@@ -56,9 +56,8 @@ public class TextManager : MonoBehaviour {
 
             fadeDuration -= Time.deltaTime;
 
-            // Alpha is remaining time minus total over remaining. For 9 s with 4.5 s left it is
-            // 4.5 - 9/4.5 = 2.5, and at 3 s left it is 3 - 3 = 0.
-            textColor.a = fadeDuration - currentFadeDuration / fadeDuration;
+            // Alpha is the share of the time still left: 1 at the start, 0.5 halfway, 0 at the end.
+            textColor.a = fadeDuration / currentFadeDuration;
 
             text.color = textColor;
         }
