@@ -209,7 +209,6 @@ public static class Scenes
         people.player = player.transform;
         PeopleAI man = Person("Man", -1.5f, 16, people.gameObject).AddComponent<PeopleAI>();
         man.path = Path("Path1", -1.5f, 16, -1.5f, -16, -10, -16);
-        man.points = new[] { man.path.GetChild(0).position };
         man.agent = man.gameObject.AddComponent<NavMeshAgent>();
         man.agent.speed = 2;
         man.soundOnHit = "man_hit";

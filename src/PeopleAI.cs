@@ -65,7 +65,7 @@ public class PeopleAI : MonoBehaviour
         if (!animator) {
             animator = GetComponent<Animator>();
         }
-        if (stateAI == StateAI.Forw || stateAI == StateAI.Back) {
+        if (myTransform && (stateAI == StateAI.Forw || stateAI == StateAI.Back)) {
             animator.SetInteger("switch", 1);
             agent.SetDestination(points[indexStart]);
         }
