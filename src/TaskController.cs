@@ -1036,7 +1036,7 @@ public class TaskController : MonoBehaviour
 
 	private void OnDrawGizmos()
 	{
-		Gizmos.color = new Color(255f, 0f, 0f, 128f);
+		Gizmos.color = new Color(1f, 0f, 0f, 0.5f);
 		Gizmos.DrawSphere(base.transform.position, radiuses[ID]);
 	}
 
