@@ -87,7 +87,9 @@ public class MainConroller : MonoBehaviour
     {
         Control.control.SetPause(false);
         Play();
-        PlayerData.missionLevel++;
+        if (PlayerData.missionLevel < 30) {
+            PlayerData.missionLevel++;
+        }
         PlayerData.instance.SaveData();
         SceneManager.LoadScene("suburbScene");
     }

@@ -377,7 +377,7 @@ public class GameTests : Play
     }
 
     [Fact]
-    public void ApesUmbrellasWorkersFiremenCyclistsTrafficLightsAndLizardsCompleteTheirMissions()
+    public void ApesUmbrellasWorkersFiremenCyclistsTrafficLightsAndLizardsCompleteTheirMissionsAndNextStaysOnTheLast()
     {
         var missions = new[] { (20, ItemType.Kingkong, 1), (21, ItemType.Zontik, 5), (22, ItemType.Worker, 5),
             (25, ItemType.Pozarn, 5), (28, ItemType.Bicers, 3), (29, ItemType.Svetofor, 10), (30, ItemType.Godzila, 1) };
@@ -391,6 +391,9 @@ public class GameTests : Play
             }
             Assert.Matches("WinScreenText: Mission complete \\| Reward: \\d+ \\| Progress: " + goal, Run("frames 1"));
         }
+        Run("call GameController NextLevel");
+        Assert.Equal(30, PlayerPrefs.GetInt("missionLevel"));
+        Assert.Contains("StatMission: Mission 30", Run("frames 1"));
     }
 
     [Fact]
