@@ -62,19 +62,19 @@ public class TaskController : MonoBehaviour
 
 	private int currentKlumba;
 
-	private int CurrentZontik;
+	private int currentZontik;
 
-	private int CurrentWorker;
+	private int currentWorker;
 
-	private int CurrentPozarn;
+	private int currentPozarn;
 
-	private int CurrentKingkong;
+	private int currentKingkong;
 
-	private int CurrentBicers;
+	private int currentBicers;
 
-	private int CurrentGodzila;
+	private int currentGodzila;
 
-	private int CurrentSvetofor;
+	private int currentSvetofor;
 
 	public int progress;
 
@@ -348,7 +348,7 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int Currentlamp
+	public int CurrentLamp
 	{
 		get
 		{
@@ -556,15 +556,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentZontik
+	public int CurrentZontik
 	{
 		get
 		{
-			return CurrentZontik;
+			return currentZontik;
 		}
 		set
 		{
-			CurrentZontik = value;
+			currentZontik = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Zontik);
@@ -572,15 +572,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentWorker
+	public int CurrentWorker
 	{
 		get
 		{
-			return CurrentWorker;
+			return currentWorker;
 		}
 		set
 		{
-			CurrentWorker = value;
+			currentWorker = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Worker);
@@ -588,15 +588,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentPozarn
+	public int CurrentPozarn
 	{
 		get
 		{
-			return CurrentPozarn;
+			return currentPozarn;
 		}
 		set
 		{
-			CurrentPozarn = value;
+			currentPozarn = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Pozarn);
@@ -604,15 +604,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentKingkong
+	public int CurrentKingkong
 	{
 		get
 		{
-			return CurrentKingkong;
+			return currentKingkong;
 		}
 		set
 		{
-			CurrentKingkong = value;
+			currentKingkong = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Kingkong);
@@ -620,15 +620,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentBicers
+	public int CurrentBicers
 	{
 		get
 		{
-			return CurrentBicers;
+			return currentBicers;
 		}
 		set
 		{
-			CurrentBicers = value;
+			currentBicers = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Bicers);
@@ -636,15 +636,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentGodzila
+	public int CurrentGodzila
 	{
 		get
 		{
-			return CurrentGodzila;
+			return currentGodzila;
 		}
 		set
 		{
-			CurrentGodzila = value;
+			currentGodzila = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Godzila);
@@ -652,15 +652,15 @@ public class TaskController : MonoBehaviour
 		}
 	}
 
-	public int currentSvetofor
+	public int CurrentSvetofor
 	{
 		get
 		{
-			return CurrentSvetofor;
+			return currentSvetofor;
 		}
 		set
 		{
-			CurrentSvetofor = value;
+			currentSvetofor = value;
 			if (ItemIncremented != null)
 			{
 				ItemIncremented(ItemType.Svetofor);
@@ -984,7 +984,7 @@ public class TaskController : MonoBehaviour
 	{
 		while (radiuses[ID] != 0f)
 		{
-			arrow.LookAt(base.transform);
+			arrow.LookAt(transform);
 			tmpVect3 = arrow.eulerAngles;
 			tmpVect3.x = 60f;
 			arrow.eulerAngles = tmpVect3;
@@ -1007,7 +1007,7 @@ public class TaskController : MonoBehaviour
 			arrow.gameObject.SetActive(true);
 			if (positions[id] != null)
 			{
-				base.transform.position = positions[id].position;
+				transform.position = positions[id].position;
 			}
 			GetComponent<SphereCollider>().radius = radiuses[id];
 			Debug.Log(radiuses[id]);
@@ -1018,7 +1018,7 @@ public class TaskController : MonoBehaviour
 
 	private void OnTriggerEnter(Collider col)
 	{
-		if (!(col.tag != "Player"))
+		if (col.tag == "Player")
 		{
 			correct_zone = true;
 			arrow.gameObject.SetActive(false);
@@ -1027,7 +1027,7 @@ public class TaskController : MonoBehaviour
 
 	private void OnTriggerExit(Collider col)
 	{
-		if (!(col.tag != "Player"))
+		if (col.tag == "Player")
 		{
 			correct_zone = false;
 			arrow.gameObject.SetActive(true);
@@ -1037,7 +1037,7 @@ public class TaskController : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = new Color(1f, 0f, 0f, 0.5f);
-		Gizmos.DrawSphere(base.transform.position, radiuses[ID]);
+		Gizmos.DrawSphere(transform.position, radiuses[ID]);
 	}
 
 	public void CompleteMission()
@@ -1078,7 +1078,7 @@ public class TaskController : MonoBehaviour
 			CurrentCoins++;
 			break;
 		case ItemType.Svetofor:
-			currentSvetofor++;
+			CurrentSvetofor++;
 			break;
 		case ItemType.Hudrant:
 			CurrentHudrant++;
@@ -1090,10 +1090,10 @@ public class TaskController : MonoBehaviour
 			CurrentGeek++;
 			break;
 		case ItemType.Lamp:
-			Currentlamp++;
+			CurrentLamp++;
 			break;
 		case ItemType.Zontik:
-			currentZontik++;
+			CurrentZontik++;
 			break;
 		case ItemType.Hippy:
 			CurrentHippy++;
@@ -1114,7 +1114,7 @@ public class TaskController : MonoBehaviour
 			CurrentRoker++;
 			break;
 		case ItemType.Pozarn:
-			currentPozarn++;
+			CurrentPozarn++;
 			break;
 		case ItemType.BazookaKill:
 			CurrentBazookaKill++;
@@ -1129,19 +1129,19 @@ public class TaskController : MonoBehaviour
 			CurrentKlumba++;
 			break;
 		case ItemType.Worker:
-			currentWorker++;
+			CurrentWorker++;
 			break;
 		case ItemType.Kingkong:
-			currentKingkong++;
+			CurrentKingkong++;
 			break;
 		case ItemType.Mushroom:
 			CurrentMushroom++;
 			break;
 		case ItemType.Bicers:
-			currentBicers++;
+			CurrentBicers++;
 			break;
 		case ItemType.Godzila:
-			currentGodzila++;
+			CurrentGodzila++;
 			break;
 		case ItemType.FuelAutomat:
 			CurrentFuelAutomat++;
