@@ -19,7 +19,7 @@ public class PeopleAISimple : MonoBehaviour
 
 	public string soundOnHit2;
 
-	public PeopleAISimple.StateAI stateAI;
+	public StateAI stateAI;
 
 	public int indexStart;
 
@@ -63,14 +63,14 @@ public class PeopleAISimple : MonoBehaviour
 	{
 		audioSource = GetComponent<AudioSource>();
 		animator = GetComponent<Animator>();
-		myTr = base.transform;
+		myTr = transform;
 		vPosCur = myTr.position;
-		Transform[] componentsInChildren = path.GetComponentsInChildren<Transform>();
-		points = new Vector3[componentsInChildren.Length - 1];
-		indexEnd = componentsInChildren.Length - 1;
+		Transform[] pathTransforms = path.GetComponentsInChildren<Transform>();
+		points = new Vector3[pathTransforms.Length - 1];
+		indexEnd = pathTransforms.Length - 1;
 		for (int i = 0; i < points.Length; i++)
 		{
-			points[i] = componentsInChildren[i + 1].transform.position;
+			points[i] = pathTransforms[i + 1].transform.position;
 			if (Vector2Opti.Distance(points[i], vPosCur) < 5f)
 			{
 				indexStart = i;
@@ -79,7 +79,7 @@ public class PeopleAISimple : MonoBehaviour
 		vTarget = points[indexStart];
 		animator.SetInteger("switch", 1);
 		animator.speed = 0.7f;
-		stateAI = PeopleAISimple.StateAI.Forw;
+		stateAI = StateAI.Forw;
 	}
 
 	private void OnEnable()
@@ -88,7 +88,7 @@ public class PeopleAISimple : MonoBehaviour
 		{
 			animator = GetComponent<Animator>();
 		}
-		if (stateAI == PeopleAISimple.StateAI.Forw || stateAI == PeopleAISimple.StateAI.Back)
+		if (stateAI == StateAI.Forw || stateAI == StateAI.Back)
 		{
 			animator.SetInteger("switch", 1);
 		}
@@ -96,42 +96,42 @@ public class PeopleAISimple : MonoBehaviour
 
 	public void UpdateC()
 	{
-		if (stateAI == PeopleAISimple.StateAI.Forw || stateAI == PeopleAISimple.StateAI.Back)
+		if (stateAI == StateAI.Forw || stateAI == StateAI.Back)
 		{
 			vPosCur = myTr.position;
 			myTr.position = Vector3.MoveTowards(myTr.position, vTarget, Time.deltaTime * speed);
-			Vector3 forward = vTarget - vPosCur;
-			Quaternion b = Quaternion.LookRotation(forward);
-			myTr.rotation = Quaternion.RotateTowards(myTr.rotation, b, Time.deltaTime * smoothRot);
+			Vector3 relativePos = vTarget - vPosCur;
+			Quaternion rotation = Quaternion.LookRotation(relativePos);
+			myTr.rotation = Quaternion.RotateTowards(myTr.rotation, rotation, Time.deltaTime * smoothRot);
 		}
-		if (stateAI == PeopleAISimple.StateAI.Forw && myTr.position == vTarget)
+		if (stateAI == StateAI.Forw && myTr.position == vTarget)
 		{
 			indexStart++;
 			if (indexStart == indexEnd)
 			{
-				stateAI = PeopleAISimple.StateAI.Back;
+				stateAI = StateAI.Back;
 			}
 			if (indexStart > -1)
 			{
 				try
 				{
-					vTarget = points[indexStart] + base.transform.right * UnityEngine.Random.Range(-randPath, randPath);
+					vTarget = points[indexStart] + transform.right * UnityEngine.Random.Range(-randPath, randPath);
 				}
 				catch (IndexOutOfRangeException)
 				{
 				}
 			}
 		}
-		if (stateAI == PeopleAISimple.StateAI.Back && myTr.position == vTarget)
+		if (stateAI == StateAI.Back && myTr.position == vTarget)
 		{
 			indexStart--;
 			if (indexStart < 0)
 			{
-				stateAI = PeopleAISimple.StateAI.Forw;
+				stateAI = StateAI.Forw;
 			}
 			if (indexStart > -1)
 			{
-				vTarget = points[indexStart] + base.transform.right * UnityEngine.Random.Range(-randPath, randPath);
+				vTarget = points[indexStart] + transform.right * UnityEngine.Random.Range(-randPath, randPath);
 			}
 		}
 		Tick();
@@ -141,9 +141,9 @@ public class PeopleAISimple : MonoBehaviour
 	{
 		if (!push)
 		{
-			if (stateAI == PeopleAISimple.StateAI.Forw || stateAI == PeopleAISimple.StateAI.Back)
+			if (stateAI == StateAI.Forw || stateAI == StateAI.Back)
 			{
-				if (Vector3.Distance(base.gameObject.transform.position, MainConroller.Instance.player.transform.position) < 10f)
+				if (Vector3.Distance(gameObject.transform.position, MainConroller.Instance.player.transform.position) < 10f)
 				{
 					audioSource.volume = 0.15f;
 					audioSource.pitch = 0.5f;
@@ -175,13 +175,13 @@ public class PeopleAISimple : MonoBehaviour
 			if (timerPush == 16)
 			{
 				animator.enabled = false;
-				base.gameObject.GetComponent<Rigidbody>().useGravity = true;
-				base.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+				gameObject.GetComponent<Rigidbody>().useGravity = true;
+				gameObject.GetComponent<Rigidbody>().isKinematic = false;
 				MainConroller.Instance.taskController.IncrementItem(ItemType.Man);
 			}
 			if (timerPush > 100)
 			{
-				base.gameObject.SetActive(false);
+				gameObject.SetActive(false);
 				if (timerPush == 101)
 				{
 					Invoke("RegenerateChar", regenerationTime);
@@ -190,12 +190,12 @@ public class PeopleAISimple : MonoBehaviour
 		}
 		else
 		{
-			stateAI = PeopleAISimple.StateAI.Forw;
+			stateAI = StateAI.Forw;
 			animator.SetInteger("switch", 2);
 			animator.speed = 1f;
 			speed = 3.3f;
 			push = false;
-			if (Vector3.Distance(base.gameObject.transform.position, MainConroller.Instance.player.transform.position) < 10f)
+			if (Vector3.Distance(gameObject.transform.position, MainConroller.Instance.player.transform.position) < 10f)
 			{
 				audioSource.volume = 0.15f;
 				audioSource.pitch = 1.3f;
@@ -209,18 +209,18 @@ public class PeopleAISimple : MonoBehaviour
 
 	private void RegenerateChar()
 	{
-		if (Vector3.Distance(base.gameObject.transform.position, MainConroller.Instance.player.transform.position) > 50f)
+		if (Vector3.Distance(gameObject.transform.position, MainConroller.Instance.player.transform.position) > 50f)
 		{
-			base.gameObject.SetActive(true);
+			gameObject.SetActive(true);
 			timerPush = 0;
 			push = false;
 			animator.enabled = true;
 			animator.SetInteger("switch", 1);
 			animator.speed = 0.7f;
-			stateAI = PeopleAISimple.StateAI.Forw;
+			stateAI = StateAI.Forw;
 			health = 3;
 			speed = 1f;
-			base.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+			gameObject.GetComponent<Rigidbody>().isKinematic = true;
 		}
 		else
 		{
@@ -235,7 +235,7 @@ public class PeopleAISimple : MonoBehaviour
 			AudioM.PlaySound(SoundOnHit);
 		}
 		push = true;
-		stateAI = PeopleAISimple.StateAI.Push;
+		stateAI = StateAI.Push;
 		health -= pushPower;
 		if (health == 2)
 		{
