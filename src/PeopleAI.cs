@@ -77,11 +77,6 @@ public class PeopleAI : MonoBehaviour
             return;
         }
 
-        if (stateAI == StateAI.Forw || stateAI == StateAI.Back) {
-            Vector3 relativePos = vTarget - myPosition;
-            Quaternion rotation = Quaternion.LookRotation(relativePos);
-        }
-
         if (stateAI == StateAI.Forw && Vector3.Distance(vTarget, myTransform.position) < 3f) {
             indexStart++;
             if (indexStart == indexEnd) {
@@ -200,8 +195,7 @@ public class PeopleAI : MonoBehaviour
 
     void RandomState()
     {
-        int rand = 0;
-        rand = Random.Range(0, 3);
+        int rand = Random.Range(0, 3);
 
         animator.SetInteger("switch", 1);
         agent.SetDestination(points[indexStart]);
