@@ -37,7 +37,7 @@ public class ObjectPhysics : MonoBehaviour {
 	
 
 	void OnTriggerEnter(Collider other){
-		if ((other.transform).tag == "Car")  {
+		if (other.tag == "Car")  {
 			SetGoatRagdoll(true);
 			GetComponent<Rigidbody>().AddForce ((transform.position - other.transform.position).normalized * 1200+Vector3.up/4 * 1200);
 			GetComponent<Rigidbody>().AddTorque(UnityEngine.Random.onUnitSphere * 30);
@@ -47,9 +47,9 @@ public class ObjectPhysics : MonoBehaviour {
 			StartCoroutine(ReturnControl());
 			Control.control.dalayedGameOver = 0f;
 			other.GetComponentInParent<CarAI>().StopAndGo(3);
-			Control.AddHP(0);;
+			Control.AddHP(0);
 		}
-		if ((other.transform).tag == "Train")  {
+		if (other.tag == "Train")  {
 			SetGoatRagdoll(true);
 			GetComponent<Rigidbody>().AddForce ((transform.position - other.transform.position).normalized * 1700+Vector3.up/4 * 1700);
 			GetComponent<Rigidbody>().AddTorque(UnityEngine.Random.onUnitSphere * 400);
@@ -61,7 +61,7 @@ public class ObjectPhysics : MonoBehaviour {
 			Control.AddHP(-1000);
 		}
 		
-		if ((other.transform).tag == "Water") {
+		if (other.tag == "Water") {
 			SetGoatRagdoll(true);
 			GetComponent<Rigidbody>().AddForce(transform.forward * 500);
 			GetComponent<CharacterController>().enabled=false;
@@ -72,7 +72,7 @@ public class ObjectPhysics : MonoBehaviour {
 			Control.AddHP(-1000);
 		}
 		
-		if ((other.transform).tag == "IsDynamic")  {
+		if (other.tag == "IsDynamic")  {
 
 			GetComponent<AudioSource>().PlayOneShot(deathA);
 			if (other.GetComponent<Rigidbody>() == null) {
@@ -110,7 +110,7 @@ public class ObjectPhysics : MonoBehaviour {
 
 
 	void OnTriggerStay(Collider other){
-		if ((other.transform).tag == "Men" || (other.transform).tag == "Bot")  {
+		if (other.tag == "Men" || other.tag == "Bot")  {
 			npcCollider = other;
 		}
 	}
