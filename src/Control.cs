@@ -59,7 +59,7 @@ public class Control : MonoBehaviour
     static int satiety;
     public Action SatietyHasChanged;
 
-    public static int MAX_Energy = PlayerData.maxEnegry;
+    public static int MAX_ENERGY = PlayerData.maxEnergy;
     static int energy;
     public Action EnergyHasChanged;
     private static int bazookaAmmo;
@@ -139,9 +139,9 @@ public class Control : MonoBehaviour
         get { return energy; }
         set
         {
-            if (value > PlayerData.maxEnegry)
+            if (value > PlayerData.maxEnergy)
             {
-                energy = PlayerData.maxEnegry;
+                energy = PlayerData.maxEnergy;
             }
             else if (value > 0)
             {
@@ -241,7 +241,7 @@ public class Control : MonoBehaviour
         score = PlayerData.scores;
         health = PlayerData.maxHealth;
         Satiety = PlayerData.maxHunger;
-        energy = PlayerData.maxEnegry;
+        energy = PlayerData.maxEnergy;
 
         control.healthIndicator.Value = (float) health / PlayerData.maxHealth;
         control.EnergyHasChanged += ChangeEnergyIndicator;
@@ -310,7 +310,7 @@ public class Control : MonoBehaviour
 
     private void ChangeEnergyIndicator()
     {
-        control.energyIndicator.Value = (float) Energy / PlayerData.maxEnegry;
+        control.energyIndicator.Value = (float) Energy / PlayerData.maxEnergy;
     }
 
     void Start()

@@ -3,7 +3,7 @@
  * the other scripts read it, and it is kept across scene loads (a later scene's copy goes), so the fields carry
  * over. SaveData writes every field to PlayerPrefs, taking scores from Control.score; LoadData reads them back,
  * with 1 for the highest level (mission 1 is open), 0 for the other levels and scores and 100 for the max values
- * where nothing is saved.
+ * where nothing is saved. maxEnergy is saved under the key "maxEnegry", as saved games have it.
  */
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class PlayerData : MonoBehaviour
     public static int scores;
     public static int maxHealth = 100;
     public static int maxHunger = 100;
-    public static int maxEnegry = 100;
+    public static int maxEnergy = 100;
 
     void Awake()
     {
@@ -40,7 +40,7 @@ public class PlayerData : MonoBehaviour
         PlayerPrefs.SetInt("scores", scores);
         PlayerPrefs.SetInt("maxHealth", maxHealth);
         PlayerPrefs.SetInt("maxHunger", maxHunger);
-        PlayerPrefs.SetInt("maxEnegry", maxEnegry);
+        PlayerPrefs.SetInt("maxEnegry", maxEnergy);
         PlayerPrefs.Save();
     }
 
@@ -52,7 +52,7 @@ public class PlayerData : MonoBehaviour
         scores = PlayerPrefs.GetInt("scores", 0);
         maxHealth = PlayerPrefs.GetInt("maxHealth", 100);
         maxHunger = PlayerPrefs.GetInt("maxHunger", 100);
-        maxEnegry = PlayerPrefs.GetInt("maxEnegry", 100);
+        maxEnergy = PlayerPrefs.GetInt("maxEnegry", 100);
         // The menu scene has no Control, and its upgrades spend Control.score.
         Control.score = scores;
     }

@@ -84,9 +84,9 @@ public class UpgradeBox : MonoBehaviour {
         {
             healthGoldButton.gameObject.SetActive(false);
         }
-        if (PlayerData.maxEnegry <= 190)
+        if (PlayerData.maxEnergy <= 190)
         {
-            energyGold.text = (PlayerData.maxEnegry * 10 + 100).ToString();
+            energyGold.text = (PlayerData.maxEnergy * 10 + 100).ToString();
             energyGoldButton.gameObject.SetActive(true);
         }
         else
@@ -108,7 +108,7 @@ public class UpgradeBox : MonoBehaviour {
         // Dividing by 100f keeps the division in floating point, so a max of 150 fills the bar
         // halfway (0.5) and a max of 200 fills it completely.
         heaSl.fillAmount = (PlayerData.maxHealth - 100) / 100f;
-        enSl.fillAmount = (PlayerData.maxEnegry - 100) / 100f;
+        enSl.fillAmount = (PlayerData.maxEnergy - 100) / 100f;
         hunSl.fillAmount = (PlayerData.maxHunger - 100) / 100f;
     }
 
@@ -150,14 +150,14 @@ public class UpgradeBox : MonoBehaviour {
     public void UpEnergy()
     {
 
-        if (PlayerData.maxEnegry > 190)
+        if (PlayerData.maxEnergy > 190)
         {
             return;
         }
-        if (Control.score >= PlayerData.maxEnegry * 10 + 100)
+        if (Control.score >= PlayerData.maxEnergy * 10 + 100)
         {
-            Control.score -= PlayerData.maxEnegry * 10 + 100;
-            PlayerData.maxEnegry += 10;
+            Control.score -= PlayerData.maxEnergy * 10 + 100;
+            PlayerData.maxEnergy += 10;
             PlayerData.instance.SaveData();
 		    SetGoldsText ();
         }
