@@ -67,7 +67,7 @@ void  Update (){
         TpY = transform.position.y;
 								anim=0;
         if (Control.Jump || Input.GetKey(KeyCode.Space)) {
-            if (GroundChek() && jump == 0) {
+            if (GroundCheck() && jump == 0) {
 				AudioM.PlaySound(Control.control.soundOnJump);				
                 jump = 1;
                 jumpT = 0;
@@ -84,7 +84,7 @@ void  Update (){
             anim = 3;
             jumpT++;
         }
-        Control.control.jumpNow = jump != 0 || !GroundChek();
+        Control.control.jumpNow = jump != 0 || !GroundCheck();
         if (playerAttacks) {
             plAnimator.SetTrigger("Attack");
             return;
@@ -162,7 +162,7 @@ internal bool CanHit() {
     return false;
 }
 
-private bool GroundChek() {
+private bool GroundCheck() {
     Ray ray = new Ray(transform.position, Vector3.down);
     RaycastHit hit;
     if (Physics.Raycast(ray, out hit) && hit.distance < 2f) {
