@@ -497,9 +497,9 @@ public class Control : MonoBehaviour
         }
     }
 
-    public static void AddScore(int aH)
+    public static void AddScore(int points)
     {
-        score += aH;
+        score += points;
 
         control.coinsText.text = score.ToString();
         PlayerData.instance.SaveData();
@@ -512,7 +512,7 @@ public class Control : MonoBehaviour
                 PlayerData.instance.SaveData();
             }
 
-            if (PlayerData.playerLevel != 0 && ((score / (PlayerData.playerLevel * 500)) >= 1) && aH != 0)
+            if (PlayerData.playerLevel != 0 && ((score / (PlayerData.playerLevel * 500)) >= 1) && points != 0)
             {
                 control.LevelUp.SetActive(true);
                 AudioM.PlaySound("level_up");
