@@ -26,10 +26,10 @@ public class OptimizerSimple : MonoBehaviour {
 		if(timerCheckDist>30){
 			timerCheckDist=0;
 			
-			Vector3 playerTr = player.position;
+			Vector3 playerPosition = player.position;
 			
 			for(int i=0;i<childs.Length;i++){
-				float d = Vector2Opti.Distance(playerTr,childs[i].position);
+				float d = Vector2Opti.Distance(playerPosition,childs[i].position);
 				if(d>150){
 					if(peopleAI[i].on){
 						peopleAI[i].on=false;
