@@ -54,15 +54,15 @@ public class Train : MonoBehaviour {
 
 	void Start() {
 		myTr = transform;
-		GizmoPoint[] points1 = path.GetComponentsInChildren<GizmoPoint>();
+		GizmoPoint[] gizmoPoints = path.GetComponentsInChildren<GizmoPoint>();
 		// The first GizmoPoint returned is left out, so N points give N-1 route positions.
-		points = new Vector3[points1.Length-1];
+		points = new Vector3[gizmoPoints.Length-1];
 		// indexEnd equals points.Length. With 6 GizmoPoints, the route is points 0 to 4, and after
 		// points[4] is reached the index becomes 5 and wraps.
-		indexEnd = points1.Length-1;  
+		indexEnd = gizmoPoints.Length-1;  
 
 		for (int i = 0; i < points.Length; i++) {  
-			points[i] = points1[i+1].transform.position;  
+			points[i] = gizmoPoints[i+1].transform.position;  
 		} 
 
 
