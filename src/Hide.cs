@@ -24,14 +24,14 @@ public class Hide : MonoBehaviour
                 {
                     continue;
                 }
-                dist = Vector3.Distance(target.transform.position, men[i].gameObject.transform.position);
+                dist = Vector3.Distance(target.transform.position, men[i].transform.position);
                 if (dist > distanceMin)
                 {
-                    men[i].gameObject.SetActive(false);
+                    men[i].SetActive(false);
                 }
                 else
                 {
-                    men[i].gameObject.SetActive(true);
+                    men[i].SetActive(true);
                 }
             }
         }
@@ -42,7 +42,7 @@ public class Hide : MonoBehaviour
             {
                 if (men[i] != null)
                 {
-                    men[i].gameObject.SetActive(false);
+                    men[i].SetActive(false);
                 }
             }
         }
