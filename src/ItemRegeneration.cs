@@ -11,12 +11,12 @@ public class ItemRegeneration : MonoBehaviour
     public float regenerateIfPlayerFarThen = 5f;
 
     /// <summary>
-    /// An objest initial position.
+    /// An object's initial position.
     /// </summary>
     private Vector3 initialPosition;
 
     /// <summary>
-    /// An objest initial rotation.
+    /// An object's initial rotation.
     /// </summary>
     private Quaternion initialRotation;
 
@@ -29,8 +29,7 @@ public class ItemRegeneration : MonoBehaviour
 
     IEnumerator CheckIfItemBroken()
     {
-        while 
-            (true) {
+        while (true) {
             yield return new WaitForSeconds(timeForRegeneration);
             if (initialPosition != gameObject.transform.position && DistanceToPlayer() > regenerateIfPlayerFarThen) {
                 RegenerateItem();
