@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 10 of the suburb scene, played through the example's commands, then the rules they rest on.
+/// The suburb scene's start, moves, hits, hazards, stats, missions and pause, played through the example's commands, then the rules they rest on.
 /// </summary>
 public class GameTests : Play
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 11 to 20: free play, bazooka, people, traffic, upgrades, stats, rate us, links, small triggers, saved progress.
+/// Free play, bazooka, people, traffic, upgrades, stats, rate us, links, small triggers, saved progress.
 /// </summary>
 public class MoreTests : Play
 {
@@ -21,7 +21,7 @@ public class MoreTests : Play
         return Run("call PLAYER HitEnemy");
     }
 
-    // Job 11
+    // Free play
     [Fact]
     public void FreePlayScoreRaisesThePlayerLevel()
     {
@@ -56,7 +56,7 @@ public class MoreTests : Play
         Assert.Equal(2, Count("[sound] level_up"));
     }
 
-    // Job 12
+    // Bazooka
     [Fact]
     public void BazookaShotDestroysTheTarget()
     {
@@ -93,7 +93,7 @@ public class MoreTests : Play
         Assert.Equal(3, Count("[sound] shot"));
     }
 
-    // Job 13
+    // People on paths
     [Fact]
     public void PeopleWalkTheirPathsRunWhenHitAndHideFarFromTheGoat()
     {
@@ -208,7 +208,7 @@ public class MoreTests : Play
         Assert.Contains("Progress: 1", s);
     }
 
-    // Job 14
+    // Trains and traffic
     [Fact]
     public void TrainRunsItsRouteWithWagonsAndStartsAgain()
     {
@@ -256,7 +256,7 @@ public class MoreTests : Play
         Assert.All(nearest, d => Assert.True(d < 0.5f, "the car reaches every node"));
     }
 
-    // Job 15
+    // Upgrades
     [Fact]
     public void UpgradesBuyMaxHealthAndTheAdEarnsCoins()
     {
@@ -297,7 +297,7 @@ public class MoreTests : Play
         Assert.Equal(100, PlayerPrefs.GetInt("maxHealth"));
     }
 
-    // Job 16
+    // Stats panel
     [Fact]
     public void StatsPanelShowsLevelStatsAndMission()
     {
@@ -311,7 +311,7 @@ public class MoreTests : Play
         Assert.Contains("StatEnergy: 110", Run("call Stats Show"));
     }
 
-    // Job 17
+    // Rate us
     [Fact]
     public void RateUsPicksStarsRatesMailsAndCloses()
     {
@@ -332,7 +332,7 @@ public class MoreTests : Play
         Assert.False(Obj("Overlay").GetComponent<TalroDor.VSRATE.GraphicIgnoreRaycast>().IsRaycastLocationValid(Vector2.zero, null));
     }
 
-    // Job 18
+    // Links
     [Fact]
     public void LinksOpenTheGamePageAndTheFreeGamesPage()
     {
@@ -343,7 +343,7 @@ public class MoreTests : Play
         Assert.Contains("[url] https://example.com/free-games", Log);
     }
 
-    // Job 19
+    // Small triggers and sounds
     [Fact]
     public void MailboxClangsTrapShowsAnAdBinAttacks()
     {
@@ -372,7 +372,7 @@ public class MoreTests : Play
         Assert.Equal(2, Count("[sound] mailbox"));
     }
 
-    // Job 20
+    // Saved progress
     [Fact]
     public void ProgressIsKeptAcrossARestart()
     {
