@@ -44,14 +44,14 @@ public class WaypointNew : MonoBehaviour {
 
 		if (!manual) {
 
-			Vector3 direction = transform.TransformDirection (Vector3.forward);
-			Vector3 direction2 = transform.TransformDirection (Vector3.right);	
-			Vector3 direction3 = transform.TransformDirection (Vector3.up);
+			Vector3 forward = transform.TransformDirection (Vector3.forward);
+			Vector3 right = transform.TransformDirection (Vector3.right);	
+			Vector3 up = transform.TransformDirection (Vector3.up);
 			RaycastHit hit = new RaycastHit ();
 
 			// Only the first collider along each ray is checked, so a non-Node object in between
 			// leaves that slot unchanged.
-			if (Physics.Raycast (transform.position, direction, out hit, searchRange)) {
+			if (Physics.Raycast (transform.position, forward, out hit, searchRange)) {
 				if (hit.transform.gameObject.tag == "Node") {
 					
 					// The debug line appears only in the Scene view, for a single frame.
@@ -63,7 +63,7 @@ public class WaypointNew : MonoBehaviour {
 
 			}
 
-			if (Physics.Raycast (transform.position, -direction, out hit, searchRange)) {
+			if (Physics.Raycast (transform.position, -forward, out hit, searchRange)) {
 				if (hit.transform.gameObject.tag == "Node") {
 
                     Debug.DrawLine(transform.position, hit.point, Color.red);
@@ -76,7 +76,7 @@ public class WaypointNew : MonoBehaviour {
 			}
 
 	
-			if (Physics.Raycast (transform.position, direction2, out hit, searchRange)) {
+			if (Physics.Raycast (transform.position, right, out hit, searchRange)) {
 				if (hit.transform.gameObject.tag == "Node") {
 
                     Debug.DrawLine(transform.position, hit.point, Color.red);
@@ -88,7 +88,7 @@ public class WaypointNew : MonoBehaviour {
 			}
 
 
-			if (Physics.Raycast (transform.position, -direction2, out hit, searchRange)) {
+			if (Physics.Raycast (transform.position, -right, out hit, searchRange)) {
 				if (hit.transform.gameObject.tag == "Node") {
 
                     Debug.DrawLine(transform.position, hit.point, Color.red);
@@ -103,7 +103,7 @@ public class WaypointNew : MonoBehaviour {
 		
 			if (VertNode) {
 
-				if (Physics.Raycast (transform.position, direction3, out hit, searchRange)) {
+				if (Physics.Raycast (transform.position, up, out hit, searchRange)) {
 					if (hit.transform.gameObject.tag == "Node") {
 
                         Debug.DrawLine(transform.position, hit.point, Color.red);
@@ -114,7 +114,7 @@ public class WaypointNew : MonoBehaviour {
 				}
 		
 
-				if (Physics.Raycast (transform.position, -direction3, out hit, searchRange)) {
+				if (Physics.Raycast (transform.position, -up, out hit, searchRange)) {
 					if (hit.transform.gameObject.tag == "Node") {
 
                         Debug.DrawLine(transform.position, hit.point, Color.red);
